@@ -1,0 +1,69 @@
+using UnityEngine;
+
+public class Adzone : MonoBehaviour {
+
+	void Start () {
+	}
+
+    void ReklamiGoster()
+    {
+
+        Ads.ShowInterstitial();
+    }
+
+    /// <summary>
+    /// Each flag makes its branch run only on this instance's first trigger entry.
+    /// </summary>
+    bool flag = true;
+    bool flag_2 = true;
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (flag== true)
+        {
+            if (StartPoint == true)
+            {
+                if (PlayerPrefs.HasKey("StartAdCount") == false)
+                {
+                    PlayerPrefs.SetInt("StartAdCount", 0);
+                }
+                // The count is read before it is incremented, so an ad shows when it is 1, 4, 7
+                // and so on.
+                if (PlayerPrefs.GetInt("StartAdCount") % 3 == 1)
+                {
+                    ReklamiGoster();
+                }
+
+                PlayerPrefs.SetInt("StartAdCount", PlayerPrefs.GetInt("StartAdCount") + 1);
+
+            }
+
+            flag = false;
+
+        }
+
+        if (flag_2 == true)
+        {
+            if (StartPoint == false)
+            {
+
+                if (PlayerPrefs.HasKey("StartAdCount_2") == false)
+                {
+                    PlayerPrefs.SetInt("StartAdCount_2", 0);
+                }
+
+                // A missing key is stored as 0, so the first finish entry shows an ad.
+                if (PlayerPrefs.GetInt("StartAdCount_2") % 2 == 0)
+                {
+                    ReklamiGoster();
+                }
+
+            }
+            flag_2 = false;
+        }
+
+    }
+
+    public bool StartPoint;
+
+}
