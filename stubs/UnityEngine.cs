@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine, which is not here: only the members that src/ and example/ call,
-// doing their plain work in memory. No rendering, physics or scene files; Engine.Frame plays one frame.
+// Stand-in for the Unity engine: only the members that src/ and example/ call, doing their plain
+// work in memory. No rendering, physics or scene files; Engine.Frame plays one frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -60,13 +60,10 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// The first T on this object or on an active object below it.
+		/// The first T on this object or on its active children.
 		/// </summary>
 		public T GetComponentInChildren<T> () where T : Component {
-			foreach (GameObject o in scene.Where(o => o.activeSelf))
-				for (Transform t = o.transform; t != null; t = t.parent)
-					if (t == transform && o.components.OfType<T>().Any()) return o.components.OfType<T>().First();
-			return null;
+			return scene.Where(o => o.activeSelf && (o == this || o.transform.parent == transform)).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
 		}
 
 		public void SendMessage (string method, object value) {
@@ -92,7 +89,7 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Component {
 		internal bool started;
-		List<KeyValuePair<float, IEnumerator>> routines = new List<KeyValuePair<float, IEnumerator>>();
+		List<(float at, IEnumerator routine)> routines = new List<(float, IEnumerator)>();
 
 		internal bool Live { get { return GameObject.scene.Contains(gameObject) && gameObject.activeSelf; } }
 
@@ -107,15 +104,15 @@ namespace UnityEngine
 		public void StartCoroutine (IEnumerator routine) {
 			if (routine.MoveNext()) {
 				WaitForSeconds wait = routine.Current as WaitForSeconds;
-				routines.Add(new KeyValuePair<float, IEnumerator>(Time.time + (wait == null ? 0 : wait.seconds), routine));
+				routines.Add((Time.time + (wait == null ? 0 : wait.seconds), routine));
 			}
 		}
 
 		internal void RunRoutines () {
-			foreach (KeyValuePair<float, IEnumerator> r in routines.ToArray())
-				if (r.Key <= Time.time && Live) {
+			foreach (var r in routines.ToArray())
+				if (r.at <= Time.time && Live) {
 					routines.Remove(r);
-					StartCoroutine(r.Value);
+					StartCoroutine(r.routine);
 				}
 		}
 
@@ -174,8 +171,16 @@ namespace UnityEngine
 	public static class Application {
 		public static int loadedLevel;
 		public static string loadedLevelName;
-		public static void LoadLevel (int index) { loadedLevel = index; GameObject.scene.Clear(); }
-		public static void LoadLevel (string name) { loadedLevelName = name; GameObject.scene.Clear(); }
+		public static void LoadLevel (int index) { loadedLevel = index; Load(index); }
+		public static void LoadLevel (string name) { loadedLevelName = name; Load(name); }
+
+		/// <summary>
+		/// Empties the scene; the start builds the one that stands for the level.
+		/// </summary>
+		static void Load (object level) {
+			GameObject.scene.Clear();
+			Console.WriteLine("Level loaded: " + level);
+		}
 	}
 
 	public static class Debug {
@@ -205,20 +210,18 @@ namespace UnityEngine
 	}
 
 	public struct Rect {
-		public float x, y, width, height;
-		public Rect (float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+		public Rect (float x, float y, float width, float height) { }
 	}
 
 	public struct Color {
 		public float r, g, b, a;
-		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public static Color white { get { return new Color(1, 1, 1, 1); } }
+		public static Color white = new Color { r = 1, g = 1, b = 1, a = 1 };
 	}
 
 	public struct Color32 {
 		public byte r, g, b, a;
 		public Color32 (byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public static implicit operator Color (Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
+		public static implicit operator Color (Color32 c) { return new Color { r = c.r / 255f, g = c.g / 255f, b = c.b / 255f, a = c.a / 255f }; }
 	}
 
 	public struct Vector3 {
@@ -226,7 +229,7 @@ namespace UnityEngine
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 	}
 
-	public struct Quaternion { public float x, y, z, w; }
+	public struct Quaternion { }
 }
 
 namespace UnityEngine.UI
