@@ -58,6 +58,8 @@ public class Adzone : MonoBehaviour {
                     ReklamiGoster();
                 }
 
+                PlayerPrefs.SetInt("StartAdCount_2", PlayerPrefs.GetInt("StartAdCount_2") + 1);
+
             }
             flag_2 = false;
         }

@@ -118,6 +118,11 @@ public class Tests {
 	}
 
 	[Fact]
+	public void FinishZoneShowsAnAdEveryOtherLoad () {
+		Assert.Equal("101", ZoneAds("FinishZone", 3));
+	}
+
+	[Fact]
 	public void CollectingTheLastCoinWins () {
 		PlayerPrefs.SetInt("Level", 3);
 		GameSettings settings = Program.NewWorld(1);
