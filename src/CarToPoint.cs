@@ -45,7 +45,7 @@ public class CarToPoint: MonoBehaviour {
             }
             else
             {
-                if (PlayerPrefs.GetString("PlayedLevel").IndexOf(ToLevel.ToString()) < 0)
+                if (("," + PlayerPrefs.GetString("PlayedLevel")).IndexOf("," + ToLevel + ",") < 0)
                 {
                     Debug.Log("Ustune eklendi: " + PlayerPrefs.GetString("PlayedLevel"));
                     string s = PlayerPrefs.GetString("PlayedLevel");

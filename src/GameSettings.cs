@@ -84,6 +84,8 @@ public class GameSettings : MonoBehaviour
             Ads.ShowBanner();
         else
             Ads.HideBanner();
+        // The level has ended once its end message shows.
+        if (endMessage.activeSelf) return;
         if (gameTimeLeft <= 0.0f)
         {
             endGui.SetActive(false);
@@ -102,8 +104,8 @@ public class GameSettings : MonoBehaviour
             AudioListener.pause = true;
             StartCoroutine(WaitAndPrint(3));
         }
-
-        gameTimeLeft -= Time.deltaTime;
+        else
+            gameTimeLeft -= Time.deltaTime;
     }
     void OnGUI()
     {
