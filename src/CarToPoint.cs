@@ -48,8 +48,7 @@ public class CarToPoint: MonoBehaviour {
                 if (("," + PlayerPrefs.GetString("PlayedLevel")).IndexOf("," + ToLevel + ",") < 0)
                 {
                     Debug.Log("Ustune eklendi: " + PlayerPrefs.GetString("PlayedLevel"));
-                    string s = PlayerPrefs.GetString("PlayedLevel");
-                    PlayerPrefs.SetString("PlayedLevel", s + "" + ToLevel.ToString() + ",");
+                    PlayerPrefs.SetString("PlayedLevel", PlayerPrefs.GetString("PlayedLevel") + ToLevel + ",");
                 }
 
             }
@@ -124,9 +123,9 @@ flagGameWin = false;
         Application.LoadLevel(1);
 	}
 
-    IEnumerator _Wait(float v)
+    IEnumerator _Wait(float waitTime)
     {
-        yield return new WaitForSeconds(v);
+        yield return new WaitForSeconds(waitTime);
 
         Ads.ShowInterstitial();
 
