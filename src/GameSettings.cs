@@ -45,7 +45,7 @@ public class GameSettings : MonoBehaviour
         // Coins and time grow with the level, e.g. level 3 with 2 coins per level and 10 seconds
         // per coin gives 6 coins and 60 seconds.
         gameCoinCount = gameLevel * perLevelCoinCount;
-        gameTimeLeft = (gameCoinCount) * perLevelTime; 
+        gameTimeLeft = gameCoinCount * perLevelTime;
 
         checkPoints = GameObject.FindGameObjectsWithTag("CheckPoint");
         List<int> randomCheckPoints = new List<int>();
@@ -112,9 +112,8 @@ public class GameSettings : MonoBehaviour
         GUI.color = new Color32(255, 255, 255, 200);
         GUI.contentColor = Color.white;
 
-        string intString = "Time: " + gameTimeLeft.ToString("0");
         GUI.skin.box.fontSize = GUI.skin.label.fontSize = 16;
-        GUI.Box(new Rect(Screen.width * 9 / 26, Screen.height * 12 / 14, Screen.width / 6, Screen.height / 12), intString.ToString());
+        GUI.Box(new Rect(Screen.width * 9 / 26, Screen.height * 12 / 14, Screen.width / 6, Screen.height / 12), "Time: " + gameTimeLeft.ToString("0"));
 
         GUI.skin.box.fontSize = GUI.skin.label.fontSize = 16;
         GUI.Box(new Rect(Screen.width * 14 / 26, Screen.height * 12 / 14, Screen.width / 9, Screen.height / 12), "Coin:" + leftCoinCount);
