@@ -14,12 +14,12 @@ public class Adzone : MonoBehaviour {
     /// <summary>
     /// Each flag makes its branch run only on this instance's first trigger entry.
     /// </summary>
-    bool flag = true;
-    bool flag_2 = true;
+    bool flagStart = true;
+    bool flagFinish = true;
 
     void OnTriggerEnter(Collider other)
     {
-        if (flag== true)
+        if (flagStart== true)
         {
             if (StartPoint == true)
             {
@@ -38,11 +38,11 @@ public class Adzone : MonoBehaviour {
 
             }
 
-            flag = false;
+            flagStart = false;
 
         }
 
-        if (flag_2 == true)
+        if (flagFinish == true)
         {
             if (StartPoint == false)
             {
@@ -61,7 +61,7 @@ public class Adzone : MonoBehaviour {
                 PlayerPrefs.SetInt("StartAdCount_2", PlayerPrefs.GetInt("StartAdCount_2") + 1);
 
             }
-            flag_2 = false;
+            flagFinish = false;
         }
 
     }
